@@ -209,6 +209,7 @@ namespace BelviMex
 
 					// 關屈⇡誠壓
 					ControllerGame.BasicMove = class_game.ItemStatus[ControllerGame.CLOUDTHUNDER].move;
+					class_game.ItemEffect[2].ITEM.SetActive(true);
 
 					class_game.SystemCtrl.flag_miss = true;
 
