@@ -58,12 +58,15 @@ public abstract class Phone
 	}
 
 	/// <summary>That level, past the countdown, with no items in the way.</summary>
-	protected static void Play(int level)
+	protected static void Play(int level, params string[] options)
 	{
-		StartLevel(level);
+		StartLevel(level, options);
 		foreach (ItemObject item in Host.Behaviours.OfType<ItemObject>()) { item.gameObject.SetActive(false); }
 		Do("wait 4.6");
 	}
+
+	protected static System.Collections.Generic.List<ItemObject> Items =>
+		Host.Behaviours.OfType<ItemObject>().Where(i => i.gameObject.activeInHierarchy).ToList();
 
 	/// <summary>Puts an item of that kind just below the rabbit, so it is caught in the next frame.</summary>
 	protected static string Catch(string item, float x = 0)
