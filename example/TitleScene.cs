@@ -9,11 +9,11 @@ public static class TitleScene
 	public static void Build()
 	{
 		GameObject numbers = Make.Numbers();
-		Make.Obj("EventSystem");
+		GameObject eventsystem = Make.Obj("EventSystem");
 		GameObject prefabs = Make.Obj("Prefabs", null, false);
 		GameObject main = Make.Canvas("UI_Main");
 		ControllerTitle title = main.AddComponent<ControllerTitle>();
-		title.eventsystem = Host.Find("EventSystem");
+		title.eventsystem = eventsystem;
 		title.SoundOBJ = Make.Sound();
 		title.AdMobOBJ = Make.Obj("AdMobOBJ", null, true, typeof(AdMob));
 		title.backpanel = Make.Image("backpanel", prefabs, "black");
