@@ -132,9 +132,9 @@ public class PlayGameTests : Phone
 		Catch("Carrot");
 		Catch("CarrotGold");
 		Game.PlayerStatus.X = Game.PlayerStatus.Z = 0;
-		string output = Do("wait 0.05");
+		Do("wait 0.05");
 		Game.PlayerStatus.Y = 3;
-		output = Do("wait 0.2");
+		string output = Do("wait 0.2");
 		Assert.Contains("sound: goalgate\nmusic stops\nsound: result\n", output);
 		Assert.True(Shown("UIResult") && !Shown("UIGame_Main") && !Shown("EventSystem"));
 		Assert.Equal("level1", SpriteOf("ResultLevel"));
