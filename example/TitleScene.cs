@@ -15,6 +15,11 @@ public static class TitleScene
 		ControllerTitle title = main.AddComponent<ControllerTitle>();
 		title.eventsystem = eventsystem;
 		title.SoundOBJ = Make.Sound();
+		// The AudioSource as the inspector set it: the title clip, looping, played on awake.
+		AudioSource music = title.SoundOBJ.GetComponent<AudioSource>();
+		music.clip = title.SoundOBJ.GetComponent<ControllerSound>().title;
+		music.loop = true;
+		music.Play();
 		title.AdMobOBJ = Make.Obj("AdMobOBJ", null, true, typeof(AdMob));
 		title.backpanel = Make.Image("backpanel", prefabs, "black");
 

@@ -11,6 +11,7 @@ public class TitleTests : Phone
 		PlayerPrefs.SetInt("easy", 305);
 		PlayerPrefs.SetInt("hard", 123456);
 		string output = Start();
+		Assert.StartsWith("scene: Title\nmusic: title\n", output);
 		Assert.Contains("banner shown, bar size 210", output);
 		Assert.Equal(2, Find("UI_Main").transform.childCount - 9);
 		Do("tap OnClick_LEVELSELECT");
