@@ -67,9 +67,9 @@ public class Ranking : MonoBehaviour {
 					RankingData.MYRANK.transform.GetChild (i).gameObject.SetActive (false);
 				}
 
-				// For i = 0 the threshold is 0, so the ones digit shows for any non-negative
+				// Digit i shows once score reaches 10^i; the ones digit shows for any non-negative
 				// score.
-				if (score >= Mathf.Pow (10, i)-1) {
+				if (score >= (i == 0 ? 0 : Mathf.Pow (10, i))) {
 					RankingData.MYSCORE.transform.GetChild (i).gameObject.SetActive (true);
 					RankingData.MYSCORE.transform.GetChild (i).gameObject.GetComponent<Image> ().sprite = Class_Number.Number.score [(int)(score / Mathf.Pow (10, i)) % 10];
 				} else {

@@ -43,6 +43,12 @@ public class GameRuleTests : Phone
 		Catch("CloudThunder");
 		Do("wait 3.1");
 		Assert.Equal(1f, ControllerGame.BasicMove);
+		// A cloak that ends under a thunder cloud leaves the thunder's slow steering.
+		Catch("Cloak");
+		Do("wait 3");
+		Catch("CloudThunder");
+		Do("wait 2");
+		Assert.Equal((0.3f, false, true), (ControllerGame.BasicMove, Shown("CloakEffect"), Shown("ThunderEffect")));
 	}
 
 	[Fact]

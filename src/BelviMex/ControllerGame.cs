@@ -725,7 +725,7 @@ namespace BelviMex
 				if (TimeStatus.cloak < 0)
 				{
 					TimeStatus.cloak = 0;
-					if (!PlayerStatus.flag) { BasicMove = 1f; }
+					if (!PlayerStatus.flag) { BasicMove = (TimeStatus.cloudthunder > 0) ? ItemStatus[CLOUDTHUNDER].move : 1f; }
 					ItemEffect[1].ITEM.SetActive(false);
 				}
 			}
@@ -1123,7 +1123,7 @@ namespace BelviMex
 					rt = backobj.GetComponent(typeof(RectTransform)) as RectTransform;
 					rt.transform.SetParent(UI_Main.transform, false);
 					rt.sizeDelta = new Vector2(BB_SIZE + 10, UI_HEIGHT + 10);
-					UI_SCALE = SP_WIDTH / UI_WIDTH;
+					UI_SCALE = SP_HEIGHT / UI_HEIGHT;
 				}
 				else
 				{

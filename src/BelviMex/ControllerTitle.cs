@@ -704,7 +704,7 @@ namespace BelviMex
 					rt.transform.SetParent(UI_OBJ.Main.transform, false);
 					rt.sizeDelta = new Vector2( BB_SIZE + 10f, UI_HEIGHT + 10f);
 
-					UI_SCALE = SP_WIDTH / UI_WIDTH;
+					UI_SCALE = SP_HEIGHT / UI_HEIGHT;
 
 				} else 
 				{
