@@ -535,7 +535,7 @@ namespace BelviMex
 			// Balloon, cloak, star and rabbit take distinct height slots 0-5 with no repeats, so
 			// each type may appear at most 4 times per stage (select has 4 entries).
 			ITEMCTRL[] itemController = new ITEMCTRL[4];
-			int[] SupplementItem = new int[4] { 2, 3, 4, 7 };
+			int[] SupplementItem = new int[4] { BALLOON, CLOAK, STAR, RABBIT };
 			for (int i = 0; i <= 3; i++)
 			{
 				itemController[i].select = new int[4];
