@@ -253,7 +253,7 @@ namespace BelviMex
 			if (SceneCD_time > -2)
 			{
 				SceneCD_time -= Time.deltaTime;
-				FadeStartOBJ.SetActive(false); ;
+				FadeStartOBJ.SetActive(false);
 			}
 			else if (SceneCD_time > -2.5f)
 			{
@@ -638,7 +638,7 @@ namespace BelviMex
 					objz = UnityEngine.Random.Range(-89, 90) / 10f;
 				}
 				itemid = itemtype[i];
-				ItemObject newitem = ItemObjectPool<ItemObject>.Create(itemid);
+				ItemObjectPool<ItemObject>.Create(itemid);
 			}
 		}
 
@@ -1041,8 +1041,7 @@ namespace BelviMex
 				LoginComplete(session);
 				// 渡すファイルのURL
 
-				var tweetImageFileUrl = string.Empty;
-				tweetImageFileUrl = "file://" + Application.persistentDataPath + "/result.png";
+				var tweetImageFileUrl = "file://" + Application.persistentDataPath + "/result.png";
 
 				// コンポーザを呼び出し
 				StartComposer(session, tweetImageFileUrl);
