@@ -86,10 +86,10 @@ public class RankingMyData : MonoBehaviour {
 				rankobj [i].GetComponent<Image> ().sprite = numimage [(int)(rank / Mathf.Pow (10, i)) % 10];
 			}
 
-			RectTransform hoge = rankobj[i].GetComponent<RectTransform>();                             //UIを取得
+			RectTransform rankrect = rankobj[i].GetComponent<RectTransform>();                             //UIを取得
 			// Digits sit 42 apart and pos adds 21 per extra digit, keeping the number centred on x
 			// -243; two digits land at -222 and -264.
-			hoge.localPosition = new Vector3(-243+(pos-42*i) , -5, 0);                          //X,Y,Zで移動
+			rankrect.localPosition = new Vector3(-243+(pos-42*i) , -5, 0);                          //X,Y,Zで移動
 		}
 	}
 }

@@ -356,48 +356,48 @@ namespace BelviMex
 			{
 				GameScore.bonus = ((int)(GameScore.score * 0.1f)) * gamelevel;
 			}
-			float tmpX;
+			float distance;
 			if (Mathf.Abs(PlayerStatus.X) > Mathf.Abs(PlayerStatus.Z))
 			{
-				tmpX = Mathf.Abs(PlayerStatus.X);
+				distance = Mathf.Abs(PlayerStatus.X);
 			}
 			else
 			{
-				tmpX = Mathf.Abs(PlayerStatus.Z);
+				distance = Mathf.Abs(PlayerStatus.Z);
 			}
-			if (tmpX > 7)
+			if (distance > 7)
 			{
 				GameScore.jackpot = 0;
 			}
-			else if (tmpX > 6)
+			else if (distance > 6)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.005f)) * gamelevel;
 			}
-			else if (tmpX > 5)
+			else if (distance > 5)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.015f)) * gamelevel;
 			}
-			else if (tmpX > 4)
+			else if (distance > 4)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.025f)) * gamelevel;
 			}
-			else if (tmpX > 3)
+			else if (distance > 3)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.035f)) * gamelevel;
 			}
-			else if (tmpX > 2)
+			else if (distance > 2)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.045f)) * gamelevel;
 			}
-			else if (tmpX > 1.5)
+			else if (distance > 1.5)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.055f)) * gamelevel;
 			}
-			else if (tmpX > 1)
+			else if (distance > 1)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.075f)) * gamelevel;
 			}
-			else if (tmpX > 0.5)
+			else if (distance > 0.5)
 			{
 				GameScore.jackpot = ((int)(GameScore.score * 0.125f)) * gamelevel;
 			}
@@ -529,7 +529,7 @@ namespace BelviMex
 				}
 			}
 
-			int ss = 0;
+			int carrotrun = 0;
 			int goldcarrot = 0;
 
 			// Balloon, cloak, star and rabbit take distinct height slots 0-5 with no repeats, so
@@ -575,7 +575,7 @@ namespace BelviMex
 				{
 					// On stage 0, carrots come in vertical runs of three, each 5 units below the
 					// last.
-					if (ss == 0)
+					if (carrotrun == 0)
 					{
 						objy = UnityEngine.Random.Range((StageInfo[SystemCtrl.stagelevel].min) / 5 + 15, (StageInfo[SystemCtrl.stagelevel].max) / 5 - 10) * 5;
 						objx = UnityEngine.Random.Range(-89, 100) / 10f;
@@ -586,8 +586,8 @@ namespace BelviMex
 						objy = objy - 5;
 					}
 
-					if (ss == 2) { ss = 0; }
-					else { ss++; }
+					if (carrotrun == 2) { carrotrun = 0; }
+					else { carrotrun++; }
 				}
 				else if ((itemtype[i] == CARROTGOLD) && (goldcarrot == 0))
 				{
